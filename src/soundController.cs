@@ -1,0 +1,8 @@
+using System;
+using UnityEngine;
+
+// The car's sound; hitSomething holds it, and nothing calls a member of it.
+[SerializableAttribute()]
+public class soundController : MonoBehaviour
+{
+}
