@@ -1,9 +1,9 @@
 using System;
 using UnityEngine;
 
-[SerializableAttribute()]
-[RequireComponentAttribute(typeof(MeshRenderer))]
-[RequireComponentAttribute(typeof(MeshFilter))]
+[Serializable]
+[RequireComponent(typeof(MeshRenderer))]
+[RequireComponent(typeof(MeshFilter))]
 public class Skidmarks : MonoBehaviour
 {
 	public int maxMarks = 1024;								// The maximum number of skidmark sections

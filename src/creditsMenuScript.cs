@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-[SerializableAttribute()]
+[Serializable]
 public class creditsMenuScript : MonoBehaviour
 {
 	public Texture2D mainTexture;

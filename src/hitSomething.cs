@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-[SerializableAttribute()]
+[Serializable]
 public class hitSomething : MonoBehaviour
 {
 	public soundController sound;

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 // The car's sound; hitSomething holds it, and nothing calls a member of it.
-[SerializableAttribute()]
+[Serializable]
 public class soundController : MonoBehaviour
 {
 }
