@@ -49,7 +49,7 @@ public class hitSomething : MonoBehaviour
 			// GUI.Window is drawn above ordinary GUI, so the overlay textures below do not cover
 			// it.
 			windowRect = GUI.Window(0, new Rect(Screen.width/2 - (Screen.width*0.21f)/2, 
-				Screen.height/2 - (Screen.height*0.19f)/2, Screen.width*0.21f, Screen.height*0.19f), (GUI.WindowFunction)hitSomethingWindow, string.Empty, gui);
+				Screen.height/2 - (Screen.height*0.19f)/2, Screen.width*0.21f, Screen.height*0.19f), hitSomethingWindow, string.Empty, gui);
 
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), transparentBackground);
 			GUI.DrawTexture(new Rect(Screen.width/2 - (Screen.width*.3f)/2, Screen.height/3 - (Screen.height*.096f)/2, Screen.width*.3f, Screen.height*.096f), youFailedTexture);
