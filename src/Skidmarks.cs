@@ -44,16 +44,16 @@ public class Skidmarks : MonoBehaviour
 			var dir = curSection.pos - lastSection.pos;								// Find the delta
 			// If both positions coincide, dir is zero, the normalized cross is zero and the quad
 			// has no width.
-			var runningNormal2 = Vector3.Cross(dir, normal).normalized;				// And use it to calculate the sticky out directions of the skidmarks
-			curSection.posl = curSection.pos + runningNormal2 * width * 0.5f;
-			curSection.posr = curSection.pos - runningNormal2 * width * 0.5f;
-			curSection.tangent = new Vector4(runningNormal2.x, runningNormal2.y, runningNormal2.z, 1);
+			var runningNormal = Vector3.Cross(dir, normal).normalized;				// And use it to calculate the sticky out directions of the skidmarks
+			curSection.posl = curSection.pos + runningNormal * width * 0.5f;
+			curSection.posr = curSection.pos - runningNormal * width * 0.5f;
+			curSection.tangent = new Vector4(runningNormal.x, runningNormal.y, runningNormal.z, 1);
 			// The first section of a skid had no direction when added, so it takes this one's
 			// tangent and edge points.
 			if(lastSection.lastIndex == -1) {										// Assign direction vectors to the previous skidmark section if it's the start of this skid
 				lastSection.tangent = curSection.tangent;
-				lastSection.posl = curSection.pos + runningNormal2 * width * 0.5f;
-				lastSection.posr = curSection.pos - runningNormal2 * width * 0.5f;
+				lastSection.posl = curSection.pos + runningNormal * width * 0.5f;
+				lastSection.posr = curSection.pos - runningNormal * width * 0.5f;
 			}
 		}
 		numMarks ++;																// Increase the section count
