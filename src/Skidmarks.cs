@@ -10,7 +10,6 @@ public class Skidmarks : MonoBehaviour
 	public float groundOffset = 0.02f;						// Just to make sure it doesn't Z-fight with the ground
 	public float minDistance = 0.1f;						// How frequently skid sections should be spawned
 
-	int indexShift;
 	int numMarks;											// The total number of marks currently
 	markSection[] skidmarks;								// The array of marks
 	bool updated;											// The array has updated and needs to be reassigned to the mesh
@@ -85,7 +84,6 @@ public class Skidmarks : MonoBehaviour
 		var colors = new Color[count * 4];
 		var uvs = new Vector2[count * 4];
 		var triangles = new int[count * 6];
-		indexShift = count;
 		count = 0;
 
 		for(var i = 0; i < numMarks && i < maxMarks; i++) {							// Loop through all the individual skidmark sections

@@ -11,7 +11,6 @@ public class mainMenuScript : MonoBehaviour
 
 	public float originalWidth = 1280f;
 	public float originalHeight = 800f;
-	Vector3 scale;
 
 	public virtual void OnGUI ()
 	{
